@@ -33,11 +33,11 @@ public class SoundPlay : MonoBehaviour
     void OnBecameVisible()
     {
         visible = true;
-        // Both branches disable the AudioSource; the first branch also stops it.
+        // With sound on the object's audio is enabled and played; otherwise it stays off.
         if (PlayerPrefs.GetInt("Sound") == 0 && Singleton<GameManager>.Instance.isSound)
         {
-            GetComponent<AudioSource>().enabled = false;
-            GetComponent<AudioSource>().Stop();
+            GetComponent<AudioSource>().enabled = true;
+            GetComponent<AudioSource>().Play();
         }
         else
             GetComponent<AudioSource>().enabled = false;
