@@ -39,7 +39,7 @@ public class AdManager : MonoBehaviour, IBannerAdListener, IInterstitialAdListen
     {
         get
         {
-            return true;
+            return PlayerPrefs.GetInt("RA") == 1;
          }
         set
         {

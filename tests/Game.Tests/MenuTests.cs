@@ -209,6 +209,17 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void SwitchSceneAndStateLoadsTheNamedSceneAndKeepsTheManagers()
+    {
+        host.Start();
+        new NavigationManager().SwitchSceneAndState("CharacterSelection", State.CharacterSelection);
+        host.Wait(0.1f);
+        Assert.NotNull(Live<CharacterSelectionScene>());
+        Assert.Null(Live<StartScene>());
+        Assert.NotNull(SoundManager.Instance);
+    }
+
+    [Fact]
     public void TemplateMenusShowTheEffectInSelectionAndHideItOnBothWaysOut()
     {
         host.Start("GamePlayScene");
