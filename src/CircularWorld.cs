@@ -1399,6 +1399,7 @@ public class CircularWorld : BaseMenu
 	{
 		AdManager.Instance.ShowInterstitial();
 		SoundManager.Instance.PlayOneShots(SoundManager.Instance.Button);
+		Time.timeScale = GameManager.Instance.timeIncrement;
 		MenuManager.Instance.PopMenu();
 	}
 

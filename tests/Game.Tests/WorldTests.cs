@@ -165,6 +165,7 @@ public class WorldTests : GameTest
         host.Tap("pause");
         host.Tap("levels");
         Assert.Equal(State.LevelSelectionSceneGirl, Top);
+        Assert.Equal(GameManager.Instance.timeIncrement, Time.timeScale);
         host.Tap("level1");
         host.Tap("pause");
         host.Tap("home");
