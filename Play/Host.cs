@@ -4,6 +4,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
@@ -79,7 +80,7 @@ public class Host
         }
         catch (TargetInvocationException e)
         {
-            throw e.InnerException;
+            ExceptionDispatchInfo.Capture(e.InnerException).Throw();
         }
         Engine.Frame();
     }

@@ -12,16 +12,21 @@ public abstract class GameTest : IDisposable
 {
     readonly TextWriter console = Console.Out;
     readonly StringWriter log = new StringWriter();
+    readonly string folder = Directory.CreateTempSubdirectory().FullName;
     protected readonly Host host;
 
     protected GameTest()
     {
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", Directory.CreateTempSubdirectory().FullName);
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", folder);
         Console.SetOut(log);
         host = new Host();
     }
 
-    public void Dispose() => Console.SetOut(console);
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        Directory.Delete(folder, true);
+    }
 
     protected string Log => log.ToString();
 
