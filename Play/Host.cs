@@ -4,7 +4,6 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
@@ -74,14 +73,7 @@ public class Host
         object[] values = method.GetParameters().Select((p, i) => p.ParameterType == typeof(GameObject)
             ? Engine.Roots.Select(r => Named(r, args[i])).FirstOrDefault(g => g)
             : Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
-        try
-        {
-            method.Invoke(component, values);
-        }
-        catch (TargetInvocationException e)
-        {
-            ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-        }
+        Engine.Send(component, method.Name, values);
         Engine.Frame();
     }
 

@@ -152,10 +152,7 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
     }
 
-    public class SpriteRenderer : Renderer
-    {
-        public Sprite sprite;
-    }
+    public class SpriteRenderer : Renderer { }
 
     public class MeshRenderer : Renderer { }
 
