@@ -45,6 +45,7 @@ public class CircularWorld : BaseMenu
 	public GameObject pausePopUp;
 	public GameObject[] Monster;
 	private int monsterNum;//Monster
+	private int shownMonster;
 	public GameObject rewardedVideoPopUp;
 	public Text countDown;
 	public int rewardCount;
@@ -70,8 +71,9 @@ public class CircularWorld : BaseMenu
 		SoundManager.Instance.PlayOneShootLooper(SoundManager.Instance.monsterTwo);
 		bgParallaxOne.GetComponent<TweenColor>().PlayForward();
 		bgParallaxTwo.GetComponent<TweenColor>().PlayForward();
-		// monsterNum must be a valid index into Monster. Disable uses the same index, so changing
-		// it mid-phase would leave the old monster active.
+		// monsterNum must be a valid index into Monster. Disable hides the monster shown here, even
+		// when the next loop has picked another monsterNum before it runs.
+		shownMonster = monsterNum;
 		Monster[monsterNum].SetActive(true);
 		Invoke("MonsterModeDisable",7f);
 	}
@@ -81,7 +83,7 @@ public class CircularWorld : BaseMenu
 		CancelInvoke("MonsterModeDisable");
 		bgParallaxOne.GetComponent<TweenColor>().PlayReverse();
 		bgParallaxTwo.GetComponent<TweenColor>().PlayReverse();
-		Monster[monsterNum].SetActive(false);
+		Monster[shownMonster].SetActive(false);
 		SoundManager.Instance.BGOn();
 		SoundManager.Instance.StopOneShotLooper();
 	}

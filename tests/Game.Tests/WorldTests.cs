@@ -72,6 +72,21 @@ public class WorldTests : GameTest
     }
 
     [Theory]
+    [InlineData(5, 9)]
+    [InlineData(6, 5)]
+    public void MonsterPhaseHidesItsMonsterAfterTheNextLoopPicksAnother(int level, int step)
+    {
+        CircularWorld w = Enter(level);
+        for (int loop = 0; loop < 10; loop++)
+        {
+            w.spawnCount = step;
+            Spawn(level);
+            host.Wait(9);
+            Assert.DoesNotContain(w.Monster, m => m.activeSelf);
+        }
+    }
+
+    [Theory]
     [InlineData(1, 1f, 1f, 1.1f)]
     [InlineData(2, 1.1f, 1.1f, 1.2f)]
     [InlineData(3, 1.1f, 1.2f, 1.3f)]
