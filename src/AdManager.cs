@@ -83,10 +83,8 @@ public class AdManager : MonoBehaviour, IBannerAdListener, IInterstitialAdListen
         if (Appodeal.canShow(Appodeal.BANNER))
         {
             Appodeal.show(Appodeal.BANNER_TOP);
+            GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Ads:Banner:Shown");
         }
-
-        // Logged even when canShow was false and nothing appeared.
-        GameAnalyticsSDK.GameAnalytics.NewDesignEvent("Ads:Banner:Shown");
     }
 
     public void DestroyBanner()
@@ -96,6 +94,7 @@ public class AdManager : MonoBehaviour, IBannerAdListener, IInterstitialAdListen
 
     public void ShowInterstitial()
     {
+        OnInterstitialCompleted = null;
         if (RemoveAds)
             return;
 
@@ -113,7 +112,7 @@ public class AdManager : MonoBehaviour, IBannerAdListener, IInterstitialAdListen
 
     /// <summary>
     /// Holds only the latest follow-up, so a second call before the ad closes replaces the first.
-    /// It is not cleared after it runs.
+    /// The parameterless ShowInterstitial clears it, so it does not run again after that ad.
     /// </summary>
     System.Action OnInterstitialCompleted;
     public void ShowInterstitial(System.Action OnAdCompleted)
