@@ -1315,10 +1315,10 @@ public class CircularWorld : BaseMenu
 	/// </summary>
 	public void ObsticalSpawn(GameObject obstical)
 	{
-		GameObject temp = obstical.gameObject.transform.Find("ground").transform.Find("crystal").gameObject;
-		temp.gameObject.GetComponent<SpriteRenderer>().enabled = true;
-		temp.gameObject.GetComponent<BoxCollider2D>().enabled = true;
-		temp.transform.Find("flame").gameObject.transform.localScale = Vector3.one * 0.5f;
+		GameObject crystal = obstical.gameObject.transform.Find("ground").transform.Find("crystal").gameObject;
+		crystal.gameObject.GetComponent<SpriteRenderer>().enabled = true;
+		crystal.gameObject.GetComponent<BoxCollider2D>().enabled = true;
+		crystal.transform.Find("flame").gameObject.transform.localScale = Vector3.one * 0.5f;
 		obstical.SetActive(true);
 		// Restarting the rotation tween carries the set around the circular world from its start
 		// angle.

@@ -8,11 +8,11 @@ public class Gameplay : BaseMenu {
     }
 
     /// <summary>
-    /// The hello argument must not be null, because its name is read.
+    /// The target argument must not be null, because its name is read.
     /// </summary>
-    public void OnFinishedTest(string abc, int a, GameObject hello)
+    public void OnFinishedTest(string message, int number, GameObject target)
     {
-        Debug.Log(abc + " and " + a);
-        Debug.Log(hello.name);
+        Debug.Log(message + " and " + number);
+        Debug.Log(target.name);
     }
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 public class NavigationManager {
-	public void SwitchSceneAndState(string sceneName, GameManager.GameState g) {
+	public void SwitchSceneAndState(string sceneName, GameManager.GameState state) {
 		Application.LoadLevel(sceneName);
 	}
 
