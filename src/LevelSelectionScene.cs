@@ -216,8 +216,8 @@ public class LevelSelectionScene : BaseMenu {
         Singleton<SoundManager>.Instance.PlayOneShots(Singleton<SoundManager>.Instance.Button);
         PlayerPrefs.SetInt("Level", 1);
 		PlayerPrefs.Save();
-        // The level number is saved before the scene change, presumably so the CircularWorld state
-        // can read it from the "Level" key.
+        // The level number is saved before the scene change, so the CircularWorld state can read
+        // it from the "Level" key.
         Singleton<MenuManager>.Instance.PushMenu(GameManager.GameState.CircularWorld);
 	}
 
